@@ -6,7 +6,7 @@ namespace Agilent.B1500.Transport
     /// Serialized in the MainForm namespace; the Name constants must match the element names the
     /// readers look for.
     /// </summary>
-    [XmlType(Namespace = MainForm.NameSpace)]
+    [XmlType(Namespace = MainForm.Namespace)]
     public class DataForm
     {
         public const string ValueName = "Value";
@@ -15,7 +15,7 @@ namespace Agilent.B1500.Transport
 
         /// <summary>
         /// Prefixed names are for path selection and depend on the "sta" prefix being bound to
-        /// MainForm.NameSpace.
+        /// MainForm.Namespace.
         /// </summary>
         public const string ValueQName = "sta:Value";
         public const string ParameterListQName = "sta:ParameterList";

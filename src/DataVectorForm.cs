@@ -6,7 +6,7 @@ namespace Agilent.B1500.Transport
     /// Dimensions, name and unit are written as attributes, and the values as a DataList of Data
     /// elements.
     /// </summary>
-    [XmlType(Namespace = MainForm.NameSpace)]
+    [XmlType(Namespace = MainForm.Namespace)]
     public class DataVectorForm
     {
         public const string VectorName = "Name";

@@ -121,7 +121,7 @@ namespace Agilent.B1500.Transport
             }
 
             // create new element.
-            XmlElement element = document.CreateElement("sta", "Element", MainForm.NameSpace);
+            XmlElement element = document.CreateElement("sta", "Element", MainForm.Namespace);
             element.SetAttribute("name", this.Name);
             // Null text gives an element with no content.
             element.InnerText = this.text;

@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Specialized;
 using Agilent.B1500.Transport.ServiceInterface;
-using Agilent.B1500.System;
-using Agilent.B1500.DeviceData.Agent;
-using Agilent.B1500.DeviceData.Common;
-using Agilent.B1500.DeviceData.TestSetup;
-using Agilent.B1500.DeviceData.MeasurementData;
 
 namespace Agilent.B1500.Transport
 {

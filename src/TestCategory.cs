@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using Agilent.B1500.Transport.ServiceInterface;
-using Agilent.B1500.System;
 
 namespace Agilent.B1500.Transport
 {

@@ -6,7 +6,7 @@ namespace Agilent.B1500.Transport
     /// XML shape of an analysis setup. The Path constants are relative queries that use the "sta"
     /// prefix for this namespace.
     /// </summary>
-    [XmlType(Namespace="http://instruments.example/sta")]
+    [XmlType(Namespace="http://agilent.com/sta")]
     public class AnalysisSetupForm
     {
         public const string ParameterListName = "AnalysisParameterList";

@@ -6,7 +6,7 @@ namespace Agilent.B1500.Transport
     /// XML shape of an application test setup. Attribute paths start with "@"; list paths are
     /// relative to the setup element and use the "sta" prefix.
     /// </summary>
-    [XmlType(Namespace="http://instruments.example/sta")]
+    [XmlType(Namespace="http://agilent.com/sta")]
     public class ApplicationTestSetupForm
     {
         public const string AffiliationName = "Affiliation";

@@ -142,7 +142,7 @@ namespace Agilent.B1500.Transport
             {
                 throw new ArgumentNullException("document");
             }
-            XmlElement localElement = document.CreateElement("sta", "Collection", "http://instruments.example/sta");
+            XmlElement localElement = document.CreateElement("sta", "Collection", MainForm.Namespace);
             localElement.SetAttribute("name", this.Name);
             // Count is the number of appended entries: each written value and each set counts as
             // one.

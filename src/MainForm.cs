@@ -41,11 +41,7 @@ namespace Agilent.B1500.Transport
 		public const String OnHandSetupListPath = FormQName + "/" + OnHandSetupListQName;
 		public const String DutParameterSetPath = FormQName + "/" + DutParameterSetQName;
 		public const String TestDefinitionSetPath = FormQName + "/" + TestDefinitionSetQName;
-		/// <summary>
-		/// This path ends in OnHandSetup, not TestSetup, so it matches OnHandSetupPath while
-		/// TestSetupFPath ends in TestSetup.
-		/// </summary>
-		public const String TestSetupPath = FormQName + "/" + OnHandSetupQName;
+		public const String TestSetupPath = FormQName + "/" + TestSetupQName;
 		public const String OnHandSetupPath = FormQName + "/" + OnHandSetupQName;
                                                	
 		/// <summary>

@@ -273,7 +273,7 @@ namespace Agilent.B1500.Transport
 	/// <summary>
 	/// Provides form for plugin data class.
 	/// </summary>
-	[XmlType( Namespace = "http://agilent.example/sta" )]
+	[XmlType( Namespace = "http://agilent.com/sta" )]
 	public class PluginDataForm
 	{
 		public const string	TypeName = "Type";

@@ -477,7 +477,7 @@ namespace Agilent.B1500.Transport
 	/// <summary>
 	/// Provides form for primitive test setup class.
 	/// </summary>
-	[XmlType( Namespace = "http://agilent.example/sta" )]
+	[XmlType( Namespace = "http://agilent.com/sta" )]
 	public class PrimitiveTestSetupForm
 	{
 		public const string TestName = "Name";

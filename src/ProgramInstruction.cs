@@ -968,7 +968,7 @@ namespace Agilent.B1500.Transport
 	/// <summary>
 	/// Provides form for program instructions class.
 	/// </summary>
-	[XmlType( Namespace = "http://agilent.example/sta" )]
+	[XmlType( Namespace = "http://agilent.com/sta" )]
 	public class ProgramInstructionForm
 	{
 		public const string TypeName = "Type";

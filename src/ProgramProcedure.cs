@@ -226,7 +226,7 @@ namespace Agilent.B1500.Transport
 	/// <summary>
 	/// Provides form for program procedure class.
 	/// </summary>
-	[XmlType( Namespace = "http://agilent.example/sta" )]
+	[XmlType( Namespace = "http://agilent.com/sta" )]
 	public class ProgramProcedureForm
 	{
 		public const string InstructionListName = "InstructionList";

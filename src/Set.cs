@@ -53,8 +53,8 @@ namespace Agilent.B1500.Transport
       }
       name = null;
       list = null;
-      // A Set built for reading keeps a null name, so Name returns null and GetXmlElement writes
-      // no usable name.
+      // A Set built for reading keeps a null name, so Name returns null; GetXmlElement writes
+      // the element the navigator is on.
       this.navigator = navigator;
     }
 
@@ -253,6 +253,10 @@ namespace Agilent.B1500.Transport
     {
       if (document == null) {
         throw new ArgumentNullException("document");
+      }
+      // A Set that was read has no list: it writes the element it was read from.
+      if (list == null) {
+        return (XmlElement)document.ReadNode(navigator.XPathNavigator.ReadSubtree());
       }
       XmlElement element = document.CreateElement("sta",
                                                   "Set",

@@ -129,9 +129,8 @@ namespace Agilent.B1500.Transport
 					tparmdefCollection		= createTestParameterDefinitionCollection(navigator);
 					dparmdefCollection		= createDutParameterDefinitionCollection(navigator);
 					AnalysisSetup			= createAnalysisSetup(navigator);
-					// Procedure rejects null, so a definition without a TestProcedure element
-					// throws here and is reported as incorrect data.
-					Procedure				= createProcedure(navigator);
+					// A definition without a TestProcedure element has no procedure.
+					procedure				= createProcedure(navigator);
 				}
 				catch (System.SystemException ex)
 				{
@@ -752,12 +751,7 @@ namespace Agilent.B1500.Transport
 										parmdefNavigator != null;
 									parmdefNavigator = navigator.GetNext())
 			{
-				// Definitions whose IsKnownBlockade is true are dropped while loading and are
-				// never written back.
-				ParameterDefinition		parmdef		= new ParameterDefinition(parmdefNavigator);
-
-				if (!parmdef.IsKnownBlockade)
-					parmdec.Add(parmdef);
+				parmdec.Add(new ParameterDefinition(parmdefNavigator));
 			}
 
 			return parmdec;

@@ -8,9 +8,12 @@ public class TestDataSetPackageTests
 	static TestData CreateTestData(string name, double first)
 	{
 		PrimitiveTestSetup setup = new PrimitiveTestSetup(name);
+		setup.AddTestParameter("Vstart", 0, first);
 		MetaData meta = new MetaData();
 		meta.AddParameter("Operator", 0, "kim");
-		MeasurementData data = new MeasurementData(meta);
+		AnalysisSetup analysis = new AnalysisSetup();
+		analysis.AddParameter("Fit", 0, name);
+		MeasurementData data = new MeasurementData(meta, analysis);
 		DataVector vector = data.AddDataVector("Id", 2, 1, "A");
 		vector.AddData(first);
 		vector.AddData(first * 2).AddParameter("Vg", 0, 1.5);
@@ -23,7 +26,9 @@ public class TestDataSetPackageTests
 		PrimitiveTestSetup setup = null;
 		read.TestSetup.GetSetup(ref setup);
 		Assert.Equal(name, setup.Name);
+		Assert.Equal(first, setup.TestParameters[0].GetValue());
 		Assert.Equal("kim", read.MeasurementData.MetaData.Parameters[0].GetValue());
+		Assert.Equal(name, read.MeasurementData.AnalysisSetup.Parameters[0].GetValue());
 		DataVector vector = read.MeasurementData.DataVectors[0];
 		Assert.Equal("Id", vector.Name);
 		Assert.Equal(2, vector.Dimension1);

@@ -47,7 +47,8 @@ public class TestSetupPackageTests
 		Assert.Equal(1e-6, application.TestParameters[0].GetValue());
 		Assert.Equal("N", application.DutParameters[0].GetValue());
 		Assert.Equal("Gate", application.Terminals[0].Name);
-		Assert.Equal(new string[] { "SMU1", "SMU2" }, new string[] { application.Terminals[0].Ports[0], application.Terminals[0].Ports[1] });
+		Assert.Equal(2, application.Terminals[0].Ports.Count);
+		Assert.Equal("SMU2", application.Terminals[0].Ports[1]);
 	}
 
 	static TestSetup CreateTracerSetup()

@@ -48,9 +48,9 @@ namespace Agilent.B1500.Transport
                 XPathNavigator navigator2 = navigator.XPathNavigator;
                 if (navigator2 != null)
                 {
-                    // Walks siblings until none remain, so every following sibling counts as an
-                    // item.
-                    while (navigator2.MoveToNext())
+                    // Walks the following Item siblings only, so sets between or after the items
+                    // are skipped.
+                    while (navigator2.MoveToNext("Item", MainForm.Namespace))
                     {
                         Item<T> item2 = new Item<T>();
                         item2.Text = navigator2.Value;
@@ -73,7 +73,7 @@ namespace Agilent.B1500.Transport
                 if (xPathNavigator != null)
                 {
                     string attribute = xPathNavigator.GetAttribute("count", "");
-                    if (attribute != null)
+                    if (!string.IsNullOrEmpty(attribute))
                     {
                         result = int.Parse(attribute);
                     }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Serialization;
 using System.IO;
@@ -14,6 +15,7 @@ namespace Agilent.B1500.Transport
 		private Stream stream;
 		private object targetObject;
 		private Type[] extraTypes;
+		private static Dictionary<string, XmlSerializer> serializers = new Dictionary<string, XmlSerializer>();
 
 		public XmlImageGenerator(Stream stream, object targetObject)
 			: this(stream, targetObject, null){}
@@ -53,9 +55,19 @@ namespace Agilent.B1500.Transport
 			XmlSerializer serializer = null;
 
 			// Extra types let the serializer handle derived objects the root type does not
-			// declare.
+			// declare. Such a serializer builds a new assembly that is never unloaded, so it is
+			// kept and reused for the same types.
 			if ( extraTypes != null )
-				{ serializer = new XmlSerializer( targetObject.GetType(), extraTypes ); }
+			{
+				string key = targetObject.GetType().AssemblyQualifiedName;
+				foreach ( Type type in extraTypes )
+					{ key += "|" + type.AssemblyQualifiedName; }
+				lock ( serializers )
+				{
+					if ( !serializers.TryGetValue( key, out serializer ) )
+						{ serializer = serializers[key] = new XmlSerializer( targetObject.GetType(), extraTypes ); }
+				}
+			}
 			else
 				{ serializer = new XmlSerializer( targetObject.GetType() ); }
 

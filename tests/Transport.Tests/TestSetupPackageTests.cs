@@ -60,6 +60,11 @@ public class TestSetupPackageTests
 		ICollectionWriter steps = null;
 		tracer.ParameterSet.Get("Steps", ref steps);
 		steps.Write(new IntTextizer(), new int[] { 1, 2, 5 });
+		ICollectionWriter limits = null;
+		tracer.ParameterSet.Get("Limits", ref limits);
+		limits.Write(new DoubleTextizer(), new double[] { 0.1 });
+		ISetWriter range = null;
+		limits.Get("Range", ref range);
 		ISetWriter sweep = null;
 		tracer.ParameterSet.Get("Sweep", ref sweep);
 		IElementWriter<string> mode = null;
@@ -82,6 +87,11 @@ public class TestSetupPackageTests
 		steps.Read(new IntParser(), ref values);
 		Assert.Equal(new int[] { 1, 2, 5 }, values);
 		Assert.Equal(3, steps.ItemCount);
+		ICollectionReader limits = null;
+		tracer.ParameterSet.Get("Limits", ref limits);
+		double[] limitValues = null;
+		limits.Read(new DoubleParser(), ref limitValues);
+		Assert.Equal(new double[] { 0.1 }, limitValues);
 		ISetReader sweep = null;
 		tracer.ParameterSet.Get("Sweep", ref sweep);
 		IElementReader<string> mode = null;

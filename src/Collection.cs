@@ -40,21 +40,20 @@ namespace Agilent.B1500.Transport
             PackageNavigator navigator = this.navigator.GetItem();
             if (navigator != null)
             {
-                List<Item<T>> list2 = new List<Item<T>>();
-                list = list2;
+                list = new List<Item<T>>();
                 Item<T> item = new Item<T>();
                 item.Text = navigator.Value;
                 list.Add(item);
-                XPathNavigator navigator2 = navigator.XPathNavigator;
-                if (navigator2 != null)
+                XPathNavigator xPathNavigator = navigator.XPathNavigator;
+                if (xPathNavigator != null)
                 {
                     // Walks the following Item siblings only, so sets between or after the items
                     // are skipped.
-                    while (navigator2.MoveToNext("Item", MainForm.Namespace))
+                    while (xPathNavigator.MoveToNext("Item", MainForm.Namespace))
                     {
-                        Item<T> item2 = new Item<T>();
-                        item2.Text = navigator2.Value;
-                        list.Add(item2);
+                        Item<T> sibling = new Item<T>();
+                        sibling.Text = xPathNavigator.Value;
+                        list.Add(sibling);
                     }
                 }
             }
@@ -142,16 +141,16 @@ namespace Agilent.B1500.Transport
             {
                 throw new ArgumentNullException("document");
             }
-            XmlElement localElement = document.CreateElement("sta", "Collection", MainForm.Namespace);
-            localElement.SetAttribute("name", this.Name);
+            XmlElement element = document.CreateElement("sta", "Collection", MainForm.Namespace);
+            element.SetAttribute("name", this.Name);
             // Count is the number of appended entries: each written value and each set counts as
             // one.
-            localElement.SetAttribute("count", this.list.Count.ToString());
-            foreach (IElement element in this.list)
+            element.SetAttribute("count", this.list.Count.ToString());
+            foreach (IElement elem in this.list)
             {
-                localElement.AppendChild(element.GetXmlElement(document));
+                element.AppendChild(elem.GetXmlElement(document));
             }
-            return localElement;
+            return element;
         }
 
         /// <summary>
@@ -172,15 +171,14 @@ namespace Agilent.B1500.Transport
                 if (count > 0)
                 {
                     array = new T[count];
-                    int num2 = 0;
+                    int index = 0;
                     foreach (Item<T> item in list)
                     {
                         // A null item would leave a default slot at the end of the array, because
                         // the index only advances on a written entry.
                         if (item != null)
                         {
-                            T local = item.Parse(parser);
-                            array[num2++] = local;
+                            array[index++] = item.Parse(parser);
                         }
                     }
                 }
@@ -200,10 +198,10 @@ namespace Agilent.B1500.Transport
             {
                 throw new ArgumentNullException("array");
             }
-            foreach (T local in array)
+            foreach (T value in array)
             {
                 Item<T> item = new Item<T>();
-                item.Text = textizer.Textize(local);
+                item.Text = textizer.Textize(value);
                 this.list.Add(item);
             }
         }

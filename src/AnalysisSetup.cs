@@ -106,11 +106,11 @@ namespace Agilent.B1500.Transport
             ParameterCollection collection = new ParameterCollection();
             // Select positions on the first match and GetNext advances the same navigator; the
             // loop ends when GetNext returns null.
-            for (PackageNavigator navigator2 = navigator.Select(AnalysisSetupForm.ParameterPath); navigator2 != null; navigator2 = navigator.GetNext())
+            for (PackageNavigator child = navigator.Select(AnalysisSetupForm.ParameterPath); child != null; child = navigator.GetNext())
             {
                 try
                 {
-                    collection.Add(new Parameter(navigator2));
+                    collection.Add(new Parameter(child));
                 }
                 catch (ServiceInterface.TransportFunctionException)
                 {

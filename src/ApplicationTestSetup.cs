@@ -203,11 +203,11 @@ namespace Agilent.B1500.Transport
             ParameterCollection collection = new ParameterCollection();
             // Select moves to the first match and GetNext advances the same navigator until it
             // returns null.
-            for (PackageNavigator navigator2 = navigator.Select(location); navigator2 != null; navigator2 = navigator.GetNext())
+            for (PackageNavigator child = navigator.Select(location); child != null; child = navigator.GetNext())
             {
                 try
                 {
-                    collection.Add(new Parameter(navigator2));
+                    collection.Add(new Parameter(child));
                 }
                 catch (ServiceInterface.TransportFunctionException)
                 {
@@ -242,11 +242,11 @@ namespace Agilent.B1500.Transport
         private TerminalCollection createTerminalCollection(PackageNavigator navigator)
         {
             TerminalCollection collection = new TerminalCollection();
-            for (PackageNavigator navigator2 = navigator.Select(ApplicationTestSetupForm.TerminalPath); navigator2 != null; navigator2 = navigator.GetNext())
+            for (PackageNavigator child = navigator.Select(ApplicationTestSetupForm.TerminalPath); child != null; child = navigator.GetNext())
             {
                 try
                 {
-                    collection.Add(new Terminal(navigator2));
+                    collection.Add(new Terminal(child));
                 }
                 catch (ServiceInterface.TransportFunctionException)
                 {
@@ -294,10 +294,10 @@ namespace Agilent.B1500.Transport
         private string getTextFromXml(PackageNavigator navigator, string location)
         {
             string text = null;
-            PackageNavigator navigator2 = navigator.Select(location);
-            if (navigator2 != null)
+            PackageNavigator child = navigator.Select(location);
+            if (child != null)
             {
-                text = navigator2.Value;
+                text = child.Value;
             }
             return text;
         }

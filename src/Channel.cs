@@ -50,10 +50,10 @@ namespace Agilent.B1500.Transport
         private string getTextFromXml(PackageNavigator navigator, string location)
         {
             string text = null;
-            PackageNavigator navigator2 = navigator.Select(location);
-            if (navigator2 != null)
+            PackageNavigator child = navigator.Select(location);
+            if (child != null)
             {
-                text = navigator2.Value;
+                text = child.Value;
             }
             return text;
         }

@@ -84,10 +84,10 @@ namespace Agilent.B1500.Transport
 		private string getTextFromXml( PackageNavigator navigator, string location )
 		{
 			string				text      = null;
-			PackageNavigator    navigator1  = navigator.Select( location );
-			if( navigator1 != null )
+			PackageNavigator    child       = navigator.Select( location );
+			if( child != null )
 			{
-				text = navigator1.Value;
+				text = child.Value;
 			}
 
 			return text;
@@ -96,13 +96,13 @@ namespace Agilent.B1500.Transport
 		private bool getBooleanFromXml( PackageNavigator navigator, string location )
 		{
 			bool				flag        = false;
-			PackageNavigator    navigator1  = navigator.Select( location );
+			PackageNavigator    child       = navigator.Select( location );
 
-			if( navigator1 != null )
+			if( child != null )
 			{
 				// Only the exact text "true" counts as set. "True", "1" and a missing attribute
 				// all give false.
-				flag    = navigator1.Value == "true";
+				flag    = child.Value == "true";
 			}
 
 			return flag;
@@ -286,11 +286,11 @@ namespace Agilent.B1500.Transport
 			// Later setups come from navigator.GetNext, which walks the iterator that Select left
 			// on the group navigator. The loop ends when that iterator runs out. Running another
 			// Select on the group navigator inside this loop would cut the list short.
-			for( PackageNavigator navigator1 = navigator.Select( OnHandSetupGroupForm.SetupPath );
-				 navigator1 != null;
-				 navigator1  = navigator.GetNext() )
+			for( PackageNavigator child = navigator.Select( OnHandSetupGroupForm.SetupPath );
+				 child != null;
+				 child = navigator.GetNext() )
 			{
-				setupc.Add( new OnHandSetup( navigator1 ) );
+				setupc.Add( new OnHandSetup( child ) );
 			}
 
 			return setupc;
@@ -788,16 +788,16 @@ namespace Agilent.B1500.Transport
 			OnHandSetupGroupCollection  groupc  = new OnHandSetupGroupCollection();
 
 			// This follows the same pattern as the setup loop. Each group's own Select runs on
-			// navigator1, so the outer iterator stays intact.
-			for( PackageNavigator navigator1 = navigator.Select( "sta:GroupList/sta:OnHandSetupGroup" );
-									navigator1 != null;
-									navigator1  = navigator.GetNext() )
+			// its child navigator, so the outer iterator stays intact.
+			for( PackageNavigator child = navigator.Select( "sta:GroupList/sta:OnHandSetupGroup" );
+									child != null;
+									child = navigator.GetNext() )
 			{
 			    try
 			    {
 			        // A duplicate instance is not added twice, because Add checks IndexOf. Groups
 			        // that share a name are all kept, but lookup by name returns only the first.
-			        groupc.Add( new OnHandSetupGroup( navigator1 ) );
+			        groupc.Add( new OnHandSetupGroup( child ) );
 			    }
 			    catch( TransportFunctionException )
 			    {
@@ -890,18 +890,16 @@ namespace Agilent.B1500.Transport
 
 		private PackageNavigator createOnHandSetupPackageNavigator( Stream stream )
 		{
-			PackageNavigator	navigator1  = new PackageNavigator( stream );
-			PackageNavigator	navigator2  = navigator1.Select( "/sta:SdaData/sta:OnHandSetup" );
+			PackageNavigator	document    = new PackageNavigator( stream );
 
-			return navigator2;
+			return document.Select( "/sta:SdaData/sta:OnHandSetup" );
 		}
 
 		private PackageNavigator createTestSetupPackageNavigator( Stream stream )
 		{
-			PackageNavigator	navigator1  = new PackageNavigator( stream );
-			PackageNavigator	navigator2  = navigator1.Select( "/sta:SdaData/sta:TestSetup" );
+			PackageNavigator	document    = new PackageNavigator( stream );
 
-			return navigator2;
+			return document.Select( "/sta:SdaData/sta:TestSetup" );
 		}
 
 		public OnHandSetupPackage( PackageNavigator navigator )
@@ -1193,10 +1191,10 @@ namespace Agilent.B1500.Transport
 		{
 			TestDataSetPackage	tdpack  = null;
 
-			PackageNavigator	navigator1  = navigator.Select( "/sta:SdaData/sta:TestDataSet" );
-			if( navigator1 != null )
+			PackageNavigator	child       = navigator.Select( "/sta:SdaData/sta:TestDataSet" );
+			if( child != null )
 			{
-				tdpack  = new TestDataSetPackage( navigator1 );
+				tdpack  = new TestDataSetPackage( child );
 			}
 
 			return tdpack;
@@ -1214,10 +1212,10 @@ namespace Agilent.B1500.Transport
 		{
 			OnHandSetupListPackage	ohslpack    = null;
 
-			PackageNavigator	navigator1  = navigator.Select( "/sta:SdaData/sta:OnHandSetupList" );
-			if( navigator1 != null )
+			PackageNavigator	child       = navigator.Select( "/sta:SdaData/sta:OnHandSetupList" );
+			if( child != null )
 			{
-				ohslpack    = new OnHandSetupListPackage( navigator1 );
+				ohslpack    = new OnHandSetupListPackage( child );
 			}
 
 			return ohslpack;
@@ -1235,10 +1233,10 @@ namespace Agilent.B1500.Transport
 		{
 			DutParameterSetPackage	dpspack = null;
 
-			PackageNavigator	navigator1  = navigator.Select( "/sta:SdaData/sta:DutParameterSet" );
-			if( navigator1 != null )
+			PackageNavigator	child       = navigator.Select( "/sta:SdaData/sta:DutParameterSet" );
+			if( child != null )
 			{
-				dpspack = new DutParameterSetPackage( navigator1 );
+				dpspack = new DutParameterSetPackage( child );
 			}
 
 			return dpspack;
@@ -1256,10 +1254,10 @@ namespace Agilent.B1500.Transport
 		{
 			TestDefinitionSetPackage	tdspack = null;
 
-			PackageNavigator	navigator1  = navigator.Select( "/sta:SdaData/sta:TestDefinitionSet" );
-			if( navigator1 != null )
+			PackageNavigator	child       = navigator.Select( "/sta:SdaData/sta:TestDefinitionSet" );
+			if( child != null )
 			{
-				tdspack = new TestDefinitionSetPackage( navigator1 );
+				tdspack = new TestDefinitionSetPackage( child );
 			}
 
 			return tdspack;

@@ -53,10 +53,10 @@ namespace Agilent.B1500.Transport
 
 			// The direct child of the root is tried first, then a TestSetup at any depth under
 			// SdaData.
-			PackageNavigator TestSetup = nav.Select("/sta:SdaData/sta:TestSetup");
+			PackageNavigator testSetup = nav.Select("/sta:SdaData/sta:TestSetup");
 
-			if ( TestSetup != null )
-				return TestSetup;
+			if ( testSetup != null )
+				return testSetup;
 
 			return nav.Select("sta:SdaData//sta:TestSetup");
 		}

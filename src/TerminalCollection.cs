@@ -30,7 +30,7 @@ namespace Agilent.B1500.Transport
       int index = IndexOf(term);
       if (index < 0)
       {
-        index = List.Add((Object)term);
+        index = List.Add(term);
       }
       return index;
     }

@@ -29,7 +29,7 @@ namespace Agilent.B1500.Transport
       int index = IndexOf(category);
       if (index < 0)
       {
-        index = List.Add((Object)category);
+        index = List.Add(category);
       }
       return index;
     }

@@ -29,7 +29,7 @@ namespace Agilent.B1500.Transport
       int index = IndexOf(test);
       if (index < 0)
       {
-        index = List.Add((Object)test);
+        index = List.Add(test);
       }
       return index;
     }
